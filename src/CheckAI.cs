@@ -53,7 +53,8 @@ public class CheckAI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		Debug.DrawLine (whiteBall.transform.position,  lockballandPocket[0].transform.position + Vector3.forward , Color.red);
+		if (lockballandPocket != null)
+			Debug.DrawLine (whiteBall.transform.position,  lockballandPocket[0].transform.position + Vector3.forward , Color.red);
 	}
 
 	public virtual void PotBall () {
@@ -68,6 +69,8 @@ public class CheckAI : MonoBehaviour {
 
 		if (lockballandPocket != null) {
 
+			tBall.targetBall = lockballandPocket [0];
+			tBall.targetPocket = lockballandPocket [1];
 			contactPoint = ai.CalculateShotDirection (tBall.getTargetBall (), tBall.getTargetPocket (), whiteBall, layer);
 			
 			shotDir = ( contactPoint - whiteBall.transform.position).normalized;
@@ -85,9 +88,9 @@ public class CheckAI : MonoBehaviour {
 			
 			if(ball.Length >0){
 			
-					Vector3 closestBall = (whiteBall.transform.position - ball[0].transform.position).normalized;
+					shotDir = (ball[0].transform.position - whiteBall.transform.position).normalized;
 					  
-					variable = ai.CalculatePower(whiteBall, 		lockballandPocket [0], lockballandPocket [1]);
+					variable = 2.5f;
 
 					GetComponent<Rigidbody>().AddForce (shotDir.x * variable * 900*1.5F, 0 , shotDir.z * variable * 900*1.5F);
 

@@ -32,7 +32,7 @@ public class ApplyAITests
 
 	public static GameObject Named (string name) { return PlayerLoop.scene.Find (g => g.name == name); }
 
-	static Vector3 Force () { return Named ("W").GetComponent<Rigidbody> ().force; }
+	public static Vector3 Force () { return Named ("W").GetComponent<Rigidbody> ().force; }
 
 	static Vector3 Camera () { return Named ("Camera").transform.forward; }
 
