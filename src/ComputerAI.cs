@@ -3,15 +3,13 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// The computer player's aim: the ball and pocket to play, the contact point, the power, and
-/// whether a ball can be hit.
+/// The computer player's aim: the ball and pocket to play, the contact point and the power.
 /// </summary>
 [Serializable]
 public class ComputerAI {
 
-	// Returns [0] a ball and [1] a pocket, or null. A pair counts when the cue ball's path to the
-	// contact point and the ball's path to the pocket are clear and the cut is under 90 degrees;
-	// of those, the pair with the smallest cut is picked.
+	// [0] a ball and [1] a pocket, or null. A pair counts when both paths are clear and the cut is
+	// under 90 degrees; of those, the smallest cut is picked.
 	public GameObject[] LockBall (GameObject[] Balls, GameObject ball_main, GameObject[] Pockets, float BallRadius, LayerMask layer)
 	{
 		GameObject[] lockballandPocket = null;
@@ -33,8 +31,7 @@ public class ComputerAI {
 		return lockballandPocket;
 	}
 
-	// Where the cue ball's centre must be when it meets the ball so that the ball runs to the
-	// pocket: two radii behind the ball on the pocket line.
+	// The contact point: two radii behind the ball on the pocket line.
 	public Vector3 CalculateShotDirection (GameObject ball, GameObject pocket, GameObject ball_main, LayerMask layer)
 	{
 		Vector3 toPocket = (pocket.transform.position - ball.transform.position).normalized;
@@ -80,7 +77,7 @@ public class ComputerAI {
 		return Balls.OrderBy (b => Vector3.Distance (b.transform.position, ball_main.transform.position)).First ();
 	}
 
-	// The first ball that a ball of BallRadius rolled from one point to another meets, or null.
+	// The first ball that a ball rolled from one point to another meets, or null.
 	GameObject FirstHit (Vector3 from, Vector3 to, float BallRadius, LayerMask layer)
 	{
 		RaycastHit hit;

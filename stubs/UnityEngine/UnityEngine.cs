@@ -50,7 +50,6 @@ namespace UnityEngine
 
 		public void SetParent (Transform parent) => parent.children.Add (this);
 
-		// Finds a descendant by its path of child names, such as "win/Name".
 		public Transform Find (string path)
 		{
 			Transform found = this;
@@ -67,7 +66,6 @@ namespace UnityEngine
 
 		public static void print (object message) => System.Console.WriteLine (message);
 
-		// Runs the routine to its first yield now, as the engine does.
 		public void StartCoroutine (IEnumerator routine)
 		{
 			if (routine.MoveNext ())
@@ -100,14 +98,13 @@ namespace UnityEngine
 		}
 	}
 
-	// The engine's player loop on a simulated clock: nothing sleeps.
+	// The engine's player loop on a simulated clock, one frame every 0.02 s: nothing sleeps.
 	public static class PlayerLoop
 	{
 		const float frame = 0.02f;
 		public static readonly List<GameObject> scene = new List<GameObject> ();
 		public static float time;
 
-		// Runs the scene for the given simulated seconds, one frame at a time.
 		public static void Run (float seconds)
 		{
 			for (float end = time + seconds; time < end; time += frame)
@@ -131,8 +128,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// Sweeps a sphere along direction and reports the nearest SphereCollider on a layer in the
-		// mask; a collider that the sphere starts inside is ignored, as in the engine.
+		// The nearest SphereCollider in the mask that the swept sphere meets, not one it starts in.
 		public static bool SphereCast (Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default;
@@ -186,7 +182,7 @@ namespace UnityEngine
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
 	}
 
-	public class Color { public static readonly Color red = new Color (); }
+	public struct Color { public static Color red; }
 
 	public static class Debug
 	{
