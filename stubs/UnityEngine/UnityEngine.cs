@@ -140,10 +140,10 @@ namespace UnityEngine
 				Vector3 toCentre = g.transform.position - origin;
 				float reach = radius + sphere.radius, along = Vector3.Dot (toCentre, direction);
 				float miss = Vector3.Dot (toCentre, toCentre) - along * along;
-				if (toCentre.magnitude < reach || miss > reach * reach)
+				if (miss > reach * reach)
 					continue;
 				float distance = along - (float)System.Math.Sqrt (reach * reach - miss);
-				if (distance >= 0 && distance <= maxDistance) {
+				if (distance >= 0 && distance <= maxDistance) { // below 0: it starts inside
 					maxDistance = distance;
 					hitInfo.collider = sphere;
 				}
