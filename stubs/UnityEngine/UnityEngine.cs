@@ -143,7 +143,7 @@ namespace UnityEngine
 				if (miss > reach * reach)
 					continue;
 				float distance = along - (float)System.Math.Sqrt (reach * reach - miss);
-				if (distance >= 0 && distance <= maxDistance) { // below 0: it starts inside
+				if (distance >= 0 && distance <= maxDistance) { // below 0: behind, or it starts inside
 					maxDistance = distance;
 					hitInfo.collider = sphere;
 				}
