@@ -13,13 +13,13 @@ public class MatchOver : MonoBehaviour {
 	void Start () {
 		// The children win/Name, loss/Name, win/Score, loss/Score and Result must exist with Text
 		// or Image components, or these lookups throw.
-		var name1 = transform.Find("win/Name").GetComponent("Text") as Text;
-		var name2 = transform.Find("loss/Name").GetComponent("Text") as Text;
+		var name1 = transform.Find("win/Name").GetComponent<Text>();
+		var name2 = transform.Find("loss/Name").GetComponent<Text>();
 
-		var score1 = transform.Find("win/Score").GetComponent("Text") as Text;
-		var score2 = transform.Find("loss/Score").GetComponent("Text") as Text;
+		var score1 = transform.Find("win/Score").GetComponent<Text>();
+		var score2 = transform.Find("loss/Score").GetComponent<Text>();
 
-		var result = transform.Find("Result").GetComponent("Image") as Image;
+		var result = transform.Find("Result").GetComponent<Image>();
 
 		// The higher scorer always fills the win slots. On a tie, player 1 stays in the win slot
 		// and the draw sprite is shown.

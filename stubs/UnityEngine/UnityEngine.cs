@@ -40,7 +40,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
-		public Component GetComponent (string type) => gameObject.components.Find (c => c.GetType ().Name == type);
 	}
 
 	public class Transform : Component
