@@ -65,12 +65,12 @@ public class ApplyAI : MonoBehaviour {
 
 				// Every branch ends in break, so only the first red is ever examined. The final
 				// else still plays a shot, so a red on the table always leads to a strike.
-				foreach(GameObject closest in ball){
+				foreach(GameObject red in ball){
 			
 					// Target Ball is Potable or not. 
 			
-					if(ai.potable(ball_main, closest, BallRadius, layer)){
-						Vector3 dir = ( closest.transform.position - ball_main.transform.position).normalized;
+					if(ai.potable(ball_main, red, BallRadius, layer)){
+						Vector3 dir = ( red.transform.position - ball_main.transform.position).normalized;
 						snooker_cont.CameraLook(dir);
 						// Fallback shots use a fixed power of 2.5 rather than CalculatePower.
 						snooker_Controller.variable = 2.5f;
@@ -80,10 +80,10 @@ public class ApplyAI : MonoBehaviour {
 						StartCoroutine(snooker_cont.action(dir));
 						break;
 
-					}else if(ai.potableLeft(ball_main, closest, BallRadius, layer)){
+					}else if(ai.potableLeft(ball_main, red, BallRadius, layer)){
 						
 						// Aims 0.35 units left of the red's centre instead of at its centre.
-						Vector3 dir = ( closest.transform.position + Vector3.left * 0.35f - ball_main.transform.position).normalized;
+						Vector3 dir = ( red.transform.position + Vector3.left * 0.35f - ball_main.transform.position).normalized;
 
 						snooker_cont.CameraLook( dir);
 						snooker_Controller.variable = 2.5f;
@@ -94,22 +94,9 @@ public class ApplyAI : MonoBehaviour {
 						StartCoroutine(snooker_cont.action(dir));
 						break;
 
-					}else if(ai.potableRight(ball_main, closest, BallRadius, layer)){
+					}else if(ai.potableRight(ball_main, red, BallRadius, layer)){
 						
-						Vector3 dir = ( closest.transform.position + Vector3.right * 0.35f - ball_main.transform.position).normalized;
-						
-						snooker_cont.CameraLook( dir);
-						snooker_Controller.variable = 2.5f;
-						snooker_Controller.clevel = 900;
-						
-						TargetBall = ball[0];
-						yield return new WaitForSeconds(3f);
-						StartCoroutine(snooker_cont.action(dir));
-						break;
-						
-					}else if(ai.potableForward(ball_main, closest, BallRadius, layer)){
-						
-						Vector3 dir = ( closest.transform.position + Vector3.forward * 0.35f - ball_main.transform.position).normalized;
+						Vector3 dir = ( red.transform.position + Vector3.right * 0.35f - ball_main.transform.position).normalized;
 						
 						snooker_cont.CameraLook( dir);
 						snooker_Controller.variable = 2.5f;
@@ -120,9 +107,22 @@ public class ApplyAI : MonoBehaviour {
 						StartCoroutine(snooker_cont.action(dir));
 						break;
 						
-					}else if(ai.potableBack(ball_main, closest, BallRadius, layer)){
+					}else if(ai.potableForward(ball_main, red, BallRadius, layer)){
 						
-						Vector3 dir = ( closest.transform.position + Vector3.back * 0.35f - ball_main.transform.position).normalized;
+						Vector3 dir = ( red.transform.position + Vector3.forward * 0.35f - ball_main.transform.position).normalized;
+						
+						snooker_cont.CameraLook( dir);
+						snooker_Controller.variable = 2.5f;
+						snooker_Controller.clevel = 900;
+						
+						TargetBall = ball[0];
+						yield return new WaitForSeconds(3f);
+						StartCoroutine(snooker_cont.action(dir));
+						break;
+						
+					}else if(ai.potableBack(ball_main, red, BallRadius, layer)){
+						
+						Vector3 dir = ( red.transform.position + Vector3.back * 0.35f - ball_main.transform.position).normalized;
 						
 						snooker_cont.CameraLook( dir);
 						snooker_Controller.variable = 2.5f;
