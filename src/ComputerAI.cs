@@ -18,12 +18,12 @@ public class ComputerAI {
 		foreach (GameObject ball in Balls) {
 			foreach (GameObject pocket in Pockets) {
 				Vector3 contactPoint = CalculateShotDirection (ball, pocket, ball_main, layer);
-				float cut = Vector3.Dot ((contactPoint - ball_main.transform.position).normalized, (pocket.transform.position - ball.transform.position).normalized);
+				float straightness = Vector3.Dot ((contactPoint - ball_main.transform.position).normalized, (pocket.transform.position - ball.transform.position).normalized);
 
-				if (cut > straightest
+				if (straightness > straightest
 					&& (FirstHit (ball_main.transform.position, contactPoint, BallRadius, layer) ?? ball) == ball
 					&& FirstHit (ball.transform.position, pocket.transform.position, BallRadius, layer) == null) {
-					straightest = cut;
+					straightest = straightness;
 					lockballandPocket = new GameObject[] { ball, pocket };
 				}
 			}
@@ -71,7 +71,7 @@ public class ComputerAI {
 		return FirstHit (ball_main.transform.position, ball.transform.position + Vector3.back * 0.35f, BallRadius, layer) == ball;
 	}
 
-	// The balls by distance from the cue ball: the nearest.
+	// The ball nearest the cue ball.
 	public GameObject GetAllBallsByDistance (GameObject[] Balls, GameObject ball_main)
 	{
 		return Balls.OrderBy (b => Vector3.Distance (b.transform.position, ball_main.transform.position)).First ();
